@@ -56,6 +56,7 @@ public class DeepSeaGeyser : MonoBehaviour {
 	IEnumerator ParticlesOffCoroutine()
 	{
 		particles.Stop();
+		m_isEmitting = false;
 		yield return new WaitForSeconds(delay_off);
 		particles.Play();
 		m_isEmitting = true;

@@ -20,6 +20,7 @@ public class TreasureCollector : MonoBehaviour
 			if (isTreasure)
 			{
 				Debug.Log("you found the Treasure!!!");
+				FindObjectOfType<MinigameController>().EndGame(true);
 			}
 			else
 			{

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static SceneObjects;
 
 public class CityTests : SceneTest
 {
