@@ -12,7 +12,8 @@ public static class Program
 		switch (args.Length > 0 ? args[0] : "")
 		{
 			case "treasure": TreasureHuntScene.Run(); return 0;
-			default: Console.WriteLine("usage: dotnet run --project example -- treasure"); return 1;
+			case "swamp": SwampRaceScene.Run(); return 0;
+			default: Console.WriteLine("usage: dotnet run --project example -- treasure|swamp"); return 1;
 		}
 	}
 }

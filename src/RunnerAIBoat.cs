@@ -58,6 +58,8 @@ public class RunnerAIBoat : MonoBehaviour {
 		else if (!e && m_run)
 		{
 			StopCoroutine("Behavior");
+			StopCoroutine("WaitEndOfTrack");
+			StopCoroutine("DropObstacles");
 			
 			m_run = false;
 		}

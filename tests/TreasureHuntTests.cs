@@ -142,12 +142,13 @@ public class TreasureHuntTests : SceneTest
 	{
 		sub.enabled = false;
 		scene.roots.Remove(scene.controller);
-		scene.submarine.transform.position = new Vector3(40, 10, 30);
 		RadarUI radar = scene.radar.GetComponent<RadarUI>();
 		radar.radius = 50f;
 		scene.Load();
-		Host.Run(2f, 0.125f);
+		Host.Step(0.125f);
 		TreasureCollector[] items = Items();
+		scene.submarine.transform.position = items[0].transform.position + new Vector3(0, 0, -10);
+		Host.Run(1.875f, 0.125f);
 		for (int i = 0; i < items.Length; i++)
 		{
 			UISprite marker = scene.radar.transform.Find("marker_" + i).GetComponent<UISprite>();

@@ -122,7 +122,9 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Abs(float v) { return MathF.Abs(v); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
+		public static float Sin(float v) { return MathF.Sin(v); }
 		public static float Cos(float v) { return MathF.Cos(v); }
+		public static float Tan(float v) { return MathF.Tan(v); }
 		public static float Sqrt(float v) { return MathF.Sqrt(v); }
 		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
 	}
