@@ -87,7 +87,7 @@ namespace Eclipse
 			// before base.Start().
 			this.vignetteShader = CheckShader(ref _vignetteShader, SingletonBehaviour<ShaderProvider>.Instance[EclipseShader.Vignetting]);
 			this.separableBlurShader = CheckShader(ref _separableBlurShader, SingletonBehaviour<ShaderProvider>.Instance[EclipseShader.SeparableBlur]);
-			this.chromAberrationShader = this.CheckShader(ref _chromaticAberrationShader, SingletonBehaviour<ShaderProvider>.instance[EclipseShader.ChromaticAberration]);
+			this.chromAberrationShader = this.CheckShader(ref _chromaticAberrationShader, SingletonBehaviour<ShaderProvider>.Instance[EclipseShader.ChromaticAberration]);
 
 			this.SynchronizeSettings();
 			// These zeros come after SynchronizeSettings and before base.Start(). On every start

@@ -51,6 +51,9 @@ namespace UnityEngine
 	{
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : base(width, height) { }
 		public RenderTexture(int width, int height, int depth) : base(width, height) { }
+		// Unity lends these from a pool; here each is a new texture.
+		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
+		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 
 	public static class Graphics
