@@ -26,6 +26,11 @@ public class CityTests : SceneTest
 
 		Assert.True(near.GetComponent<Movement>().enabled && near.GetComponent<TrafficAgent>().enabled && animator.enabled);
 		Assert.False(far.GetComponent<Movement>().enabled || far.GetComponent<TrafficAgent>().enabled);
+		// Only enabled agents move forward: 5 units per second.
+		float z = near.transform.position.z;
+		Host.Step(0.2f);
+		Near(z + 1f, near.transform.position.z);
+		Assert.Equal(new Vector3(0, 0, 150), far.transform.position);
 
 		// Zoom 0.9 would leave 10, but the radius stays at a quarter: 25.
 		zoom.zoom = 0.9f;
