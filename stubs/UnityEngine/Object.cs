@@ -124,10 +124,11 @@ namespace UnityEngine
 			foreach (Component c in m_components.ToArray()) if (c is MonoBehaviour && !c.m_destroyed) Messages.Call(c, methodName, value);
 		}
 
+		// The object and its active descendants.
 		internal void ForTree(Action<Component> action)
 		{
 			foreach (Component c in m_components.ToArray()) if (!c.m_destroyed) action(c);
-			foreach (Transform child in transform.m_children.ToArray()) child.gameObject.ForTree(action);
+			foreach (Transform child in transform.m_children.ToArray()) if (child.gameObject.m_active) child.gameObject.ForTree(action);
 		}
 
 		internal void WakeTree()
