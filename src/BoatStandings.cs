@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Where a boat stands in the race, worked out each frame: the lane index of the track it is on (its
-/// Runner's, else the track whose origin is nearest) and its distance from that track's origin.
+/// Runner's, else the track with the arc nearest to it) and its distance from that track's origin.
 /// </summary>
 public class BoatStandings : MonoBehaviour
 {
@@ -22,13 +22,16 @@ public class BoatStandings : MonoBehaviour
 		if(track == null)
 		{
 			float nearest = float.MaxValue;
-			foreach(Track candidate in FindObjectsOfType(typeof(Track)))
+			foreach(ArcTrack candidate in FindObjectsOfType(typeof(ArcTrack)))
 			{
-				float distance = Vector3.Distance(transform.position, candidate.transform.position);
-				if(distance < nearest)
+				foreach(Transform arc in candidate.arcs)
 				{
-					nearest = distance;
-					track = candidate;
+					float distance = Vector3.Distance(transform.position, arc.position);
+					if(distance < nearest)
+					{
+						nearest = distance;
+						track = candidate;
+					}
 				}
 			}
 		}

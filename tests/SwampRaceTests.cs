@@ -67,20 +67,23 @@ public class SwampRaceTests : SceneTest
 		Start();
 		scene.player.GetComponent<PhysicsBoat>().InputEnable = false;
 		runner.track = scene.tracks[0];
-		(float x, float z, float yaw, bool boost)[] cases =
+		(float x, float z, float yaw, float rivalZ, bool boost)[] cases =
 		{
-			(0, 160, 0, true),    // a later track, the rival behind the camera
-			(0, 160, 180, false), // a later track, the rival in view
-			(0, 25, 0, true),     // the same track, further along
-			(0, 2, 180, false),   // the same track, behind
+			(0, 160, 0, 10, true),    // a later track, the rival behind the camera
+			(0, 160, 180, 10, false), // a later track, the rival in view
+			(0, 25, 0, 10, true),     // the same track, further along
+			(0, 2, 180, 10, false),   // the same track, behind
+			(0, 30, 180, 45, false),  // behind, in the second half of the same track, the rival behind the camera
 		};
 		foreach (var c in cases)
 		{
 			Place(scene.player, c.x, c.z, c.yaw);
-			Place(scene.rival, 0, 10);
+			Place(scene.rival, 0, c.rivalZ);
 			Host.Step(0.02f);
 			Assert.Equal(c.boost, movement.speed > 8f);
 		}
+		// The player, without a Runner, reads the lane of the track it is on.
+		Assert.Equal(0, scene.player.GetComponent<BoatStandings>().IndexTrack);
 	}
 
 	[Fact]
