@@ -115,7 +115,7 @@ public class PhysicSubmarine : PhysicsVehicleBase {
 		}
 		
 		// clamps the altitude
-		transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, minMaxAltitude.x, minMaxAltitude.y), transform.localPosition.z); 
+		transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, minMaxAltitude.x, minMaxAltitude.y), transform.position.z); 
 	}
 	
 	void Update ()
