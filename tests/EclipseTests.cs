@@ -47,6 +47,8 @@ public class EclipseTests : SceneTest
 			Assert.Equal(Red, cam.targetTexture.GetPixel(1, 2));
 			type.GetField(inBase).SetValue(effect, later);
 		}
+		UnityEngine.Object.Destroy(cam.gameObject);
+		Assert.True(m == null);
 	}
 
 	[Fact]
@@ -111,6 +113,11 @@ public class EclipseTests : SceneTest
 		Host.Step(0.1f);
 		Near(5204.0f, dof.focalPoint, 0.1f);
 		Near(2060.8f, dof.focalSize, 0.1f);
+
+		// Focused beyond the hyperfocal distance (25050 here): sharp out to infinity.
+		cam.GetComponent<EclipseOpticalSystem>().FocusDistance = 60000f;
+		Host.Step(0.1f);
+		Assert.Equal(float.MaxValue, dof.focalSize);
 	}
 
 	[Fact]
@@ -165,5 +172,7 @@ public class EclipseTests : SceneTest
 		Assert.Equal(table.GetPixel(101, 7), onScreen.GetPixel(101, 7));
 		check(13.5f, volumes[1].Atmosphere);
 		check(-20f, table);
+		UnityEngine.Object.Destroy(cam.gameObject);
+		Assert.True(blend == null && onScreen == null);
 	}
 }

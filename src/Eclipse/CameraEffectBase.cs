@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace Eclipse
 {
@@ -20,12 +21,21 @@ namespace Eclipse
 			return field;
 		}
 
+		// Materials made by CreateMaterial, destroyed with the effect.
+		List<Material> m_materials = new List<Material>();
+
 		// A material for the shader, kept out of the scene.
-		protected static Material CreateMaterial(Shader shader)
+		protected Material CreateMaterial(Shader shader)
 		{
 			Material material = new Material(shader);
 			material.hideFlags = HideFlags.HideAndDontSave;
+			m_materials.Add(material);
 			return material;
+		}
+
+		protected virtual void OnDestroy()
+		{
+			foreach (Material material in m_materials) Destroy(material);
 		}
 
 		// Blits source through each material in turn into destination.

@@ -143,6 +143,18 @@ namespace Eclipse
 		}
 
 		/// <summary>
+		/// Releases the hidden materials and render textures, which nothing else frees.
+		/// </summary>
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			Destroy(_atmosphereInterpMaterial);
+			Destroy(_atmosphereApplyMaterial);
+			Destroy(_sourceAtmosphere);
+			Destroy(_interpAtmosphere);
+		}
+
+		/// <summary>
 		/// Marks the given atmosphere as a contributor to the resulting image, reevaluating the applied
 		/// texture while doing so.
 		/// </summary>

@@ -136,10 +136,8 @@ namespace Eclipse
 				// calc far
 				float div2 = fprime - optics.FocusDistance;
 				float sprime2 = ((optics.FocusDistance * (fprime - optics.FocalLength)));
-				// At a focus equal to fprime the far limit is unbounded and stored as MaxValue.
-				// Beyond it, for positive focus, div2 is negative and far comes out negative,
-				// which Update's Max turns into a focalSize of 0.
-				if (div2 == 0f)
+				// At or beyond a focus of fprime the far limit is unbounded and stored as MaxValue.
+				if (div2 <= 0f)
 				{
 					if (sprime2 > 0f) far = float.MaxValue; else far = 0f;
 				}

@@ -84,10 +84,8 @@ namespace Eclipse
 			get { return _strengthX; }
 			set
 			{
-				// The change check is against _strength, not the axes. Repeating the last Strength
-				// value does nothing, even if StrengthX or StrengthY were set separately since
-				// then.
-				if (_strength != value)
+				// Also applied when the axes were set apart since the last Strength.
+				if (_strength != value || _strengthX != value || _strengthY != value)
 				{
 					this._strength = value;
 					// Going through the axis setters rather than the fields makes them forward the
