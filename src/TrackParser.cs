@@ -25,11 +25,13 @@ public class TrackParser : MonoBehaviour {
 		}
 		
 		ArcTrack iter = root;
+		ArcTrack previous; // a joint with no connection leaves iter where it was, which ends the walk
 		
 		if(iter != null)
 		{
 			do
 			{
+				previous = iter;
 				if(iter != null && iter.joint != null && iter.joint.connections.Length > 0)
 				{
 					for(int i=0; i<iter.joint.connections.Length; i++)
@@ -63,7 +65,7 @@ public class TrackParser : MonoBehaviour {
 					}
 				}
 			}
-			while(iter.joint != null && root != iter);
+			while(iter.joint != null && root != iter && previous != iter);
 		}
 	}
 }

@@ -147,5 +147,10 @@ public class SwampRaceTests : SceneTest
 		// Origin to origin, and for the last track its origin to its last arc.
 		Assert.Equal(new[] { 50f, 50.25f, 50.25f, 100f }, lanes.Select(l => (float)System.Math.Round(l.width, 2)));
 		Assert.Null(scene.tracks[3].arcs[0].GetComponent<RacerLaneProperties>());
+
+		// A dead-end joint ends the walk instead of looping on that track.
+		scene.tracks[4].joint = scene.tracks[4].gameObject.AddComponent<TrackJoint>();
+		scene.tracks[4].joint.connections = new Track[] { null };
+		Assert.True(System.Threading.Tasks.Task.Run(() => scene.tracks[0].GetComponent<TrackParser>().TraverseArcTrack(scene.tracks[0])).Wait(5000));
 	}
 }
