@@ -151,6 +151,8 @@ public class SwampRaceTests : SceneTest
 		// A dead-end joint ends the walk instead of looping on that track.
 		scene.tracks[4].joint = scene.tracks[4].gameObject.AddComponent<TrackJoint>();
 		scene.tracks[4].joint.connections = new Track[] { null };
-		Assert.True(System.Threading.Tasks.Task.Run(() => scene.tracks[0].GetComponent<TrackParser>().TraverseArcTrack(scene.tracks[0])).Wait(5000));
+		var walk = new System.Threading.Thread(() => scene.tracks[0].GetComponent<TrackParser>().TraverseArcTrack(scene.tracks[0])) { IsBackground = true };
+		walk.Start();
+		Assert.True(walk.Join(5000));
 	}
 }
