@@ -17,12 +17,12 @@ public class AirMeter : MonoBehaviour {
 		m_started = true;
 		m_ui = GameObject.FindObjectOfType<AirMeterUI>();
 		
-		Messenger.AddListener("AIR_COLLECTED", OnAirCollected);
+		Messenger.AddListener(TreasureHunterEvents.EVENT_AIR_COLLECTED, OnAirCollected);
 	}
 	
 	void OnDestroy()
 	{
-		Messenger.RemoveListener("AIR_COLLECTED", OnAirCollected);
+		Messenger.RemoveListener(TreasureHunterEvents.EVENT_AIR_COLLECTED, OnAirCollected);
 	}
 	
 	void OnAirCollected()

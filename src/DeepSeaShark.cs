@@ -49,7 +49,7 @@ public class DeepSeaShark : MonoBehaviour {
 
 	void OnDestroy()
 	{
-		Messenger<Vector3>.RemoveListener("SHARKS_FLEEING",
+		Messenger<Vector3>.RemoveListener(TreasureHunterEvents.SHARKS_FLEEING,
 				OnSharkFleeing);
 	}
 	
@@ -59,7 +59,7 @@ public class DeepSeaShark : MonoBehaviour {
 	/// </summary>
 	public void Init(float pRadius, float pSpeed, float pYPos)
 	{
-		Messenger<Vector3>.AddListener("SHARKS_FLEEING",
+		Messenger<Vector3>.AddListener(TreasureHunterEvents.SHARKS_FLEEING,
 				OnSharkFleeing);
 
 		m_speed 					= pSpeed;

@@ -69,7 +69,7 @@ public class SharkBunch : MonoBehaviour
 		{
 			m_inRange = true;
 			m_slowDown.SlowDown();
-			Messenger<Vector3>.Broadcast("SHARKS_FLEEING", other.transform.forward);
+			Messenger<Vector3>.Broadcast(TreasureHunterEvents.SHARKS_FLEEING, other.transform.forward);
 		}
 	}
 }

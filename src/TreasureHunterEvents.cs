@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Broadcast names; SharkBunch sends the same shark text as a literal.
+/// Broadcast names of the treasure hunt.
 /// </summary>
 public class TreasureHunterEvents 
 {
