@@ -25,11 +25,10 @@ public class MinifigAccessory : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The cast relies on GetEnumFromString returning a value convertible to AccessoryType; a name
-	/// with no match behaves as that helper defines.
+	/// A name with no match behaves as GetEnumFromString defines.
 	/// </summary>
 	public void SetTypeFromString(string typeName){
-		type = (AccessoryType)typeName.GetEnumFromString<AccessoryType>();
+		type = typeName.GetEnumFromString<AccessoryType>();
 	}
 	
 	/*

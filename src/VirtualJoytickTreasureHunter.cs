@@ -29,7 +29,7 @@ public class VirtualJoytickTreasureHunter : Joysticks
 		// check for input and perform conversion if required
 		if (Input.GetMouseButton(0))
 		{
-			m_position = (Vector2)Input.mousePosition;
+			m_position = Input.mousePosition;
 						
 			// A press only picks a side: the right half gives (1,1), the left half (-1,-1), and no
 			// press gives zero.

@@ -211,7 +211,7 @@ namespace Eclipse
 						int atmosphereU = w * TONEMAP_SIZE + v;
 						int atmosphereV = u;
 						// Dividing by 31 rather than 32 lets the last index reach exactly 1.
-						Color identity = new Color((float)v / ((float)TONEMAP_SIZE - 1f), (float)u / ((float)TONEMAP_SIZE - 1f), (float)w / ((float)TONEMAP_SIZE - 1f));
+						Color identity = new Color(v / (TONEMAP_SIZE - 1f), u / (TONEMAP_SIZE - 1f), w / (TONEMAP_SIZE - 1f));
 						atmosphere.SetPixel(atmosphereU, atmosphereV, identity);
 					}
 				}

@@ -119,8 +119,8 @@ namespace Eclipse
 				// and CircleOfConfusionDiameter c, and all lengths must share one unit. Example: f
 				// 50, N 2, c 0.025 gives 50050.
 				float fprime = optics.FocalLength * optics.FocalLength / optics.FNumber / optics.CircleOfConfusionDiameter + optics.FocalLength;
-				float sprime = ((optics.FocusDistance * (fprime - optics.FocalLength)));
-				float div = ((fprime + optics.FocusDistance - (2f * optics.FocalLength)));
+				float sprime = optics.FocusDistance * (fprime - optics.FocalLength);
+				float div = fprime + optics.FocusDistance - 2f * optics.FocalLength;
 				if (div == 0f)
 				{
 					// A zero denominator maps to MaxValue or 0 by the sign of the numerator
@@ -135,16 +135,15 @@ namespace Eclipse
 				}
 				// calc far
 				float div2 = fprime - optics.FocusDistance;
-				float sprime2 = ((optics.FocusDistance * (fprime - optics.FocalLength)));
 				// At or beyond a focus of fprime the far limit is unbounded and stored as MaxValue.
 				if (div2 <= 0f)
 				{
-					if (sprime2 > 0f) far = float.MaxValue; else far = 0f;
+					if (sprime > 0f) far = float.MaxValue; else far = 0f;
 				}
 				else
 				{
 					// Example: 2.5e8 / 45050 ≈ 5549.4.
-					far = sprime2 / div2;
+					far = sprime / div2;
 				}
 			}
 		}
