@@ -100,12 +100,12 @@ public class RadarUI : MonoBehaviour
 				// Height is flattened so only horizontal distance counts.
 				pos.y = m_target.position.y;
 				
-				float sqdistance = Vector3.Distance(pos, m_target.position);
+				float treasureDistance = Vector3.Distance(pos, m_target.position);
 
 				Vector3 localPos;
 				
 				//Within the Radar, scale down the position based on the ratio
-				if(sqdistance <= radius)
+				if(treasureDistance <= radius)
 				{
 					localPos = m_target.InverseTransformPoint(pos) * m_ratio;
 					m_uiTreasures[i].GetComponent<UISprite>().color = Color.white;
@@ -114,13 +114,13 @@ public class RadarUI : MonoBehaviour
 				{
 					// Lerp by radius over distance places the point exactly radius units toward
 					// the treasure, on the radar rim.
-					Vector3 boundryTreasurePos = Vector3.Lerp(m_target.position, pos, radius / sqdistance);
+					Vector3 boundryTreasurePos = Vector3.Lerp(m_target.position, pos, radius / treasureDistance);
 					localPos = m_target.InverseTransformPoint(boundryTreasurePos) * m_ratio;
 					m_uiTreasures[i].GetComponent<UISprite>().color = Color.gray;
 				}
 				
 				m_uiTreasures[i].localPosition = new Vector3(localPos.x, localPos.z, 0.0f);
-				distance = Mathf.Min(sqdistance, distance);
+				distance = Mathf.Min(treasureDistance, distance);
 			}
 			
 			// Ping interval: 20 units away at soundDistance 20 gives 1 s, limited to 0.05 to 2 s;

@@ -46,10 +46,10 @@ public class TreasureHunterMinigameController : MinigameController
 	{
 		// This value stays in milliseconds: 100000 minus 40000 elapsed leaves 60000, times 0.1
 		// gives 6000. Over time, the clamp gives 0.
-		int maxTimeInSeconds = baseTimeLevelInMilliseconds;
-		int actualTimeInSeconds = Mathf.Clamp(maxTimeInSeconds - timer.elapsedMilliseconds, 0, maxTimeInSeconds);
+		int maxTimeInMilliseconds = baseTimeLevelInMilliseconds;
+		int actualTimeInMilliseconds = Mathf.Clamp(maxTimeInMilliseconds - timer.elapsedMilliseconds, 0, maxTimeInMilliseconds);
 				
-		scoring.AddScore("TresorHunter", (int) (actualTimeInSeconds * scoringMultiplier));
+		scoring.AddScore("TresorHunter", (int) (actualTimeInMilliseconds * scoringMultiplier));
 	}
 
 	protected override void CalculateStuds(StudCounter counter, GameTimer timer, bool win)
